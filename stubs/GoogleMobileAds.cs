@@ -1,0 +1,5 @@
+// Stand-in for the ad SDK's class: empty, as no ad service runs here.
+namespace GoogleMobileAds.Api {
+	public class CustomNativeTemplateAd {
+	}
+}
