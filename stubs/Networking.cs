@@ -1,8 +1,36 @@
-// Stand-in for Unity's WWW and its HTTP request.
+// Stand-in for Unity's WWW and its HTTP request, handed on to .NET's HttpClient.
+using System;
 using System.Collections.Generic;
+using System.Net.Http;
+using System.Text;
+using UnityEngine.Networking;
 
 namespace UnityEngine.Networking {
+	/// Runs a GET, or a POST of the form, in the background.
 	public class UnityWebRequest {
+		static readonly HttpClient client = new HttpClient ();
+		public readonly string url;
+		public string error;
+		public byte[] data;
+		public volatile bool isDone;
+
+		public UnityWebRequest (string url, WWWForm form) {
+			this.url = url;
+			Send (form);
+		}
+
+		async void Send (WWWForm form) {
+			try {
+				using HttpResponseMessage answer = form == null ? await client.GetAsync (url) : await client.PostAsync (url, new FormUrlEncodedContent (form.fields));
+				data = await answer.Content.ReadAsByteArrayAsync ();
+				if (!answer.IsSuccessStatusCode)
+					error = (int)answer.StatusCode + " " + answer.ReasonPhrase;
+			} catch (Exception e) {
+				// No address or port in the words: KCWeb reads "40", "50" and "30" as HTTP statuses.
+				error = e is HttpRequestException { HttpRequestError: HttpRequestError.SecureConnectionError } ? "SSLException" : "Cannot connect to destination host";
+			}
+			isDone = true;
+		}
 	}
 }
 
@@ -14,16 +42,21 @@ namespace UnityEngine {
 	}
 
 	public class WWW {
-		public WWW (string url) {
+		readonly UnityWebRequest request;
+
+		public WWW (string url) : this (url, null) {
 		}
 
 		public WWW (string url, WWWForm form) {
+			request = new UnityWebRequest (url, form);
 		}
 
-		public string url, text, error;
-		public byte[] bytes;
-		public bool isDone;
-		public float progress;
-		public Texture2D texture;
+		public string url => request.url;
+		public bool isDone => request.isDone;
+		public float progress => isDone ? 1 : 0;
+		public string error => isDone ? request.error : null;
+		public byte[] bytes => isDone ? request.data : null;
+		public string text => bytes == null ? string.Empty : Encoding.UTF8.GetString (bytes);
+		public Texture2D texture => new Texture2D { data = bytes };
 	}
 }
