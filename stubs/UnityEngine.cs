@@ -98,7 +98,7 @@ namespace UnityEngine {
 		public static void Frame () {
 			foreach (GameObject go in GameObject.all.ToArray ())
 				foreach (MonoBehaviour behaviour in go.components.OfType<MonoBehaviour> ().ToArray ())
-					if (go.activeSelf && !behaviour.destroyed) {
+					if (go.activeSelf) {
 						if (!behaviour.started) {
 							behaviour.started = true;
 							behaviour.Send ("Start");
@@ -114,6 +114,7 @@ namespace UnityEngine {
 					GameObject.all.Remove (go);
 					go.components.ForEach (c => c.destroyed = true);
 				}
+				(obj as Component)?.gameObject.components.Remove ((Component)obj);
 			}
 			doomed.Clear ();
 			Input.pressed = null;
