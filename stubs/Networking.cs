@@ -3,12 +3,14 @@ using System;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Text;
+using System.Threading;
 using UnityEngine.Networking;
 
 namespace UnityEngine.Networking {
 	/// Runs a GET, or a POST of the form, in the background.
 	public class UnityWebRequest {
 		static readonly HttpClient client = new HttpClient ();
+		readonly CancellationTokenSource cancel = new CancellationTokenSource ();
 		public readonly string url;
 		public string error;
 		public byte[] data;
@@ -21,8 +23,8 @@ namespace UnityEngine.Networking {
 
 		async void Send (WWWForm form) {
 			try {
-				using HttpResponseMessage answer = form == null ? await client.GetAsync (url) : await client.PostAsync (url, new FormUrlEncodedContent (form.fields));
-				data = await answer.Content.ReadAsByteArrayAsync ();
+				using HttpResponseMessage answer = form == null ? await client.GetAsync (url, cancel.Token) : await client.PostAsync (url, new FormUrlEncodedContent (form.fields), cancel.Token);
+				data = await answer.Content.ReadAsByteArrayAsync (cancel.Token);
 				if (!answer.IsSuccessStatusCode)
 					error = (int)answer.StatusCode + " " + answer.ReasonPhrase;
 			} catch (Exception e) {
@@ -30,6 +32,12 @@ namespace UnityEngine.Networking {
 				error = e is HttpRequestException { HttpRequestError: HttpRequestError.SecureConnectionError } ? "SSLException" : "Cannot connect to destination host";
 			}
 			isDone = true;
+		}
+
+		/// Cancels the download and releases what it holds.
+		public void Dispose () {
+			cancel.Cancel ();
+			data = null;
 		}
 	}
 }
@@ -58,5 +66,7 @@ namespace UnityEngine {
 		public byte[] bytes => isDone ? request.data : null;
 		public string text => bytes == null ? string.Empty : Encoding.UTF8.GetString (bytes);
 		public Texture2D texture => new Texture2D { data = bytes };
+
+		public void Dispose () => request.Dispose ();
 	}
 }

@@ -24,7 +24,7 @@ public class KCWebTests {
 			}
 		});
 
-		KCWeb web = Fetch(w => { w.printDebug = true; w.retrieveText(site + "a.txt", null, 0, 5, true); });
+		KCWeb web = Fetch(w => { w.printDebug = true; w.retrieveText(site + "a.txt", null, 0, 0, true); });
 		Assert.Equal(("page b", "b.txt", null), (web.textResult, web.filename, web.error));
 		Assert.Contains(DebugStreamer.messages, m => m.Contains("myUrl" + site + "a.txt"));
 		SceneManager.LoadScene("Next");

@@ -111,6 +111,9 @@ namespace PriviVio {
 								if (timeout1==0) {
 										timeout1=7;
 								}
+								if (timeout2==0) {
+										timeout2=7;
+								}
 							
 								if (printDebug) {
 										Debug.Log("URL: "+URL.url+"     myUrl"+myURL);
@@ -131,6 +134,7 @@ namespace PriviVio {
 										if (URL.text.StartsWith("https://") || URL.text.StartsWith("http://")) {
 												if (!URL.text.StartsWith("http://windowsphone.com/")&&!URL.text.Contains("Not Found")&&(URL.text!=null)&&(URL.text.Length>=1)) {
 														string tempUrl=URL.text.Replace("\n", string.Empty);
+														URL.Dispose();
 														if (form==null) {
 																URL= new WWW(tempUrl);
 														} else {
@@ -168,6 +172,7 @@ namespace PriviVio {
 												if(URL.error.Contains("SSLException")||URL.error.Contains("Unknown Error"))
 												{
 														isOldSSL=true;
+														URL.Dispose();
 														StartCoroutine(KCretrieve ( myURL,  form,  timeout1,  timeout2,  requestType));
 														yield break;
 												}		
@@ -209,6 +214,7 @@ namespace PriviVio {
 										filename=filename.Substring(filename.LastIndexOf("/")+1, charactersToCrop);
 								
 								}
+								URL.Dispose();
 						}
 				} 
 		}
