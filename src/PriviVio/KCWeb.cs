@@ -20,8 +20,7 @@ namespace PriviVio {
 				public int maxerrors=2;
 
 				public static KCWeb Instance{get{
-								KCWeb w = new GameObject("KCWebInstance", typeof(KCWeb)).GetComponent<KCWeb>();
-								return w;				
+								return new GameObject("KCWebInstance", typeof(KCWeb)).GetComponent<KCWeb>();
 						}
 				}
 				public void retrieveText(string myURL, WWWForm form, float timeout1, float timeout2, bool doNotDestroy) {
@@ -209,7 +208,7 @@ namespace PriviVio {
 												bytesResult=URL.bytes;
 										}
 									
-										filename=URL.url.ToString();
+										filename=URL.url;
 										int charactersToCrop=filename.Length-(filename.LastIndexOf("/")+1);
 										filename=filename.Substring(filename.LastIndexOf("/")+1, charactersToCrop);
 								
