@@ -10,8 +10,6 @@ namespace SolvaLor
 		// Use this for initialization
 		void Start ()
 		{
-			int scrw = Screen.width;
-			int scrh = Screen.height;
 		}
 	
 		// Update is called once per frame
@@ -37,7 +35,6 @@ namespace SolvaLor
 			cam.GetComponent<AudioSource> ().PlayOneShot (bombSound1);
 			// Zeroing z puts the object on the play plane before it is removed.
 			GetComponent<Rigidbody> ().position = new Vector3 (GetComponent<Rigidbody> ().position.x, GetComponent<Rigidbody> ().position.y, 0);
-			Vector3 genGOPos = transform.position; //Generate positioning gameobject position
 			// Destroy takes effect after this frame, so the loop below still runs.
 			Destroy (this.gameObject);
 			// FindObjectsOfTypeAll also returns inactive objects and assets, so hand-level objects
