@@ -1,5 +1,5 @@
-// The start: does the engine's part. Builds one scene of the game's real components, runs frames,
-// presses input and prints what each job gives; each URL on the command line is fetched by KCWeb.
+// Does the engine's part. Builds one scene of the game's real components, runs frames,
+// presses input and prints what each component gives; each URL on the command line is fetched by KCWeb.
 using PriviVio;
 using SolvaLor;
 using UnityEngine;

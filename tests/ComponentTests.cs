@@ -6,7 +6,7 @@ using Xunit;
 // The engine stand-in's objects are shared by all tests, so they run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests {
+public class ComponentTests {
 	[Fact]
 	public void AboutBuildsTheQueryAndThePatchVersion() {
 		About about = new GameObject("About").AddComponent<About>();
